@@ -235,16 +235,10 @@ public class AdsTimeData : MonoBehaviour
             NowTimes.Min = _Adstimedata.saveMin;
             NowTimes.Sec = _Adstimedata.saveSec;
 
-            // Each difference is taken per field as an absolute value.
-            int yearSum = System.DateTime.UtcNow.Year > NowTimes.Year ? System.DateTime.UtcNow.Year - NowTimes.Year : NowTimes.Year - System.DateTime.UtcNow.Year;
-            int moonSum = System.DateTime.UtcNow.Month > NowTimes.Moon ? System.DateTime.UtcNow.Month - NowTimes.Moon : NowTimes.Moon - System.DateTime.UtcNow.Month;
-            int daySum = System.DateTime.UtcNow.Day > NowTimes.Day ? System.DateTime.UtcNow.Day - NowTimes.Day : NowTimes.Day - System.DateTime.UtcNow.Day;
-            int hourSum = System.DateTime.UtcNow.Hour > NowTimes.Hour ? System.DateTime.UtcNow.Hour - NowTimes.Hour : NowTimes.Hour - System.DateTime.UtcNow.Hour;
-            int minSum = System.DateTime.UtcNow.Minute > NowTimes.Min ? System.DateTime.UtcNow.Minute - NowTimes.Min : NowTimes.Min - System.DateTime.UtcNow.Minute;
-            int secSum = System.DateTime.UtcNow.Second > NowTimes.Sec ? System.DateTime.UtcNow.Second - NowTimes.Sec : NowTimes.Sec - System.DateTime.UtcNow.Second;
+            // The time away is the difference of the saved UTC moment and now.
+            TimeSpan away = DateTime.UtcNow - new DateTime(NowTimes.Year, NowTimes.Moon, NowTimes.Day, NowTimes.Hour, NowTimes.Min, NowTimes.Sec, DateTimeKind.Utc);
 
-
-            AdsSumTime(yearSum, moonSum, daySum, hourSum, minSum, secSum);
+            AdsSumTime(0, 0, away.Days, away.Hours, away.Minutes, away.Seconds);
 
 
 

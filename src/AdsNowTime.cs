@@ -1,0 +1,12 @@
+/// <summary>
+/// The clock fields of a saved ad cooldown.
+/// </summary>
+public class AdsNowTime
+{
+	public int Year;
+	public int Moon;
+	public int Day;
+	public int Hour;
+	public int Min;
+	public int Sec;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CouponManager : MonoBehaviour
+{
+	public int coupon01_GetCount;
+}

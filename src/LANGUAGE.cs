@@ -1,0 +1,6 @@
+public enum LANGUAGE
+{
+	ENGLISH = 0,
+	KOREA = 1,
+	CHINA = 2,
+}
