@@ -17,6 +17,7 @@ static class Program
 	{
 		Engine.SceneLoader = Scenes.Build;
 		Scenes.Build(args.Length > 0 ? args[0] : "Title");
+		Frame();
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{
