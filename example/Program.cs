@@ -55,7 +55,7 @@ static class Program
 				Frame();
 				break;
 			case "set":
-				Set(Find(w[1]), w[2], string.Join(" ", w.Skip(3)));
+				Set(Engine.Objects.First(o => o.name == w[1]), w[2], string.Join(" ", w.Skip(3)));
 				Frame();
 				break;
 			case "key":
@@ -130,9 +130,14 @@ static class Program
 		Console.WriteLine("no method " + name + " on " + o.name);
 	}
 
-	/// <summary>Typing into an InputField, moving a Slider, an inspector value.</summary>
+	/// <summary>Typing into an InputField, moving a Slider, an inspector value; "active" shows or hides the object.</summary>
 	static void Set(GameObject o, string member, string value)
 	{
+		if (member == "active")
+		{
+			o.SetActive(bool.Parse(value));
+			return;
+		}
 		foreach (Component c in o.GetComponents<Component>())
 		{
 			FieldInfo f = c.GetType().GetField(member);
