@@ -126,15 +126,28 @@ public class UserData : MonoBehaviour
 	}
 
 	/// <summary>
+	/// Shows the cloud loading overlay; offline it shows the failure at once and gives null.
+	/// </summary>
+	GoolePlayButtonManager CloudStart(string type)
+	{
+		GoolePlayButtonManager buttonMgr = FindObjectOfType<GoolePlayButtonManager>();
+		buttonMgr.CloudLodingOn(type);
+		if (!buttonMgr.CheckNetwork())
+		{
+			buttonMgr.CloudEventResult(type, false);
+			return null;
+		}
+		return buttonMgr;
+	}
+
+	/// <summary>
 	/// Saves the in-app chapter purchase to the cloud, with the loading overlay and its result.
 	/// </summary>
 	public void InAppChapterBuyCloudSave()
 	{
-		GoolePlayButtonManager buttonMgr = FindObjectOfType<GoolePlayButtonManager>();
-		buttonMgr.CloudLodingOn("Save");
-		if (!buttonMgr.CheckNetwork())
+		GoolePlayButtonManager buttonMgr = CloudStart("Save");
+		if (buttonMgr == null)
 		{
-			buttonMgr.CloudEventResult("Save", false);
 			return;
 		}
 		CloudSave.Save(CloudRecord, PlayerPrefs.GetInt("InAppChapterBuy").ToString(), success => buttonMgr.CloudEventResult("Save", success));
@@ -145,11 +158,9 @@ public class UserData : MonoBehaviour
 	/// </summary>
 	public void CloudLoadButton()
 	{
-		GoolePlayButtonManager buttonMgr = FindObjectOfType<GoolePlayButtonManager>();
-		buttonMgr.CloudLodingOn("Load");
-		if (!buttonMgr.CheckNetwork())
+		GoolePlayButtonManager buttonMgr = CloudStart("Load");
+		if (buttonMgr == null)
 		{
-			buttonMgr.CloudEventResult("Load", false);
 			return;
 		}
 		CloudSave.Load(CloudRecord, (success, data) =>

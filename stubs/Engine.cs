@@ -317,13 +317,17 @@ namespace UnityEngine
 
 		internal static void AwakeTree(GameObject root)
 		{
-			foreach (GameObject o in Tree(root).Where(o => o.activeInHierarchy && Objects.Contains(o)).ToList())
-				foreach (MonoBehaviour b in o.components.OfType<MonoBehaviour>().ToList())
-					if (!b.awoken)
-					{
-						b.awoken = true;
-						b.Message("Awake", new object[0]);
-					}
+			Awake(Tree(root).Where(o => o.activeInHierarchy && Objects.Contains(o)).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList());
+		}
+
+		static void Awake(IEnumerable<MonoBehaviour> behaviours)
+		{
+			foreach (MonoBehaviour b in behaviours)
+				if (!b.awoken)
+				{
+					b.awoken = true;
+					b.Message("Awake", new object[0]);
+				}
 		}
 
 		internal static Coroutine Run(MonoBehaviour owner, IEnumerator routine, string method)
@@ -438,8 +442,7 @@ namespace UnityEngine
 		{
 			Time.frameCount++;
 			Time.time += Time.deltaTime;
-			foreach (GameObject o in Objects.ToList())
-				AwakeTree(o);
+			Awake(Behaviours());
 			List<MonoBehaviour> live = Behaviours().Where(b => b.enabled).ToList();
 			foreach (MonoBehaviour b in live)
 				if (!b.started && Live(b))

@@ -48,6 +48,7 @@ public class MainSceneTests
 			"wait 10\nshow Map\nshow Bullets\nshow CrackPoint\nshow BossMouth\n");
 		Host.InOrder(output, "\n55\n", "PlayerTriggers [off]", "BatBoss (-7, 9.75, 0) animator AnimationID=2", "MainCamera (-7, 3, 0)", "PlayerTriggers (0, 0, 0)",
 			"Bullets (0, 0, 0)\nCrackPoint (-7, 0, 0)\nBossMouth (-7, 5, 0)\n");
+		Assert.EndsWith("BossMouth (-7, 5, 0)\n", output);
 		Assert.Matches("MainCamera \\(-(6\\.9\\d|7\\.0\\d)", output);
 		MatchCollection map = Regex.Matches(output, "Map \\(0, (-[\\d.]+), 0\\)");
 		Assert.NotEqual(map[1].Groups[1].Value, map[2].Groups[1].Value);
