@@ -117,7 +117,6 @@ namespace UnityEngine
 		public readonly Dictionary<string, int> integers = new Dictionary<string, int>();
 		public string state, trigger;
 		public void SetInteger(string name, int value) { integers[name] = value; }
-		public int GetInteger(string name) { int v; return integers.TryGetValue(name, out v) ? v : 0; }
 		public void SetTrigger(string name) { trigger = name; }
 		public void Play(string stateName) { state = stateName; }
 		public void Stop() { state = null; }
