@@ -141,14 +141,6 @@ static class Scenes
 		opening._connectStory = Add<ConnectStory>(Obj("ConnectStory"));
 	}
 
-	static GameObject Prefab(string name, params Type[] components)
-	{
-		GameObject o = Obj(name);
-		foreach (Type t in components)
-			typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(t).Invoke(o, null);
-		return o;
-	}
-
 	static BatBoss_PlayerAttackTrigger Switch(string name, BatBoss_PlayerAttackTrigger.LeftRight option, GameObject parent, float x)
 	{
 		BatBoss_PlayerAttackTrigger trigger = Add<BatBoss_PlayerAttackTrigger>(Obj(name, parent, true, x, 0f));
@@ -179,7 +171,7 @@ static class Scenes
 			Switch("SwitchLeft", BatBoss_PlayerAttackTrigger.LeftRight.LEFT, manager.PlayerTriggers, -9f),
 			Switch("SwitchRight", BatBoss_PlayerAttackTrigger.LeftRight.RIGHT, manager.PlayerTriggers, -5f),
 		};
-		manager.PlayerAttackData = new[] { Prefab("HitEffect"), Obj("HitPoint", null, true, -7f, 6.2f), Obj("HitFlash", null, false) };
+		manager.PlayerAttackData = new[] { Obj("HitEffect"), Obj("HitPoint", null, true, -7f, 6.2f), Obj("HitFlash", null, false) };
 
 		BatBossTrigger bossTrigger = Add<BatBossTrigger>(Obj("BatBossTrigger"));
 		Add<Collider>(bossTrigger.gameObject);
@@ -195,14 +187,14 @@ static class Scenes
 
 		boss.Attack1Data = new[]
 		{
-			Prefab("Attack1Effect"), Obj("BossMouth", null, true, -7f, 5f), Obj("Attack1Left", null, true, -9f, 1f),
-			Obj("Attack1Right", null, true, -5f, 1f), Prefab("Attack1Hit"), Prefab("BossShout"),
+			Obj("Attack1Effect"), Obj("BossMouth", null, true, -7f, 5f), Obj("Attack1Left", null, true, -9f, 1f),
+			Obj("Attack1Right", null, true, -5f, 1f), Obj("Attack1Hit"), Obj("BossShout"),
 		};
-		boss.Attack2Data = new[] { Prefab("Attack2Effect"), Obj("Attack2Start", null, true, -7f, 5f) };
+		boss.Attack2Data = new[] { Obj("Attack2Effect"), Obj("Attack2Start", null, true, -7f, 5f) };
 		boss.Attack2EndPosData = Enumerable.Range(0, 5).Select(i => Obj("Attack2End" + i, null, true, -10f + 1.5f * i, 0f)).ToArray();
 		boss.Attack3Data = new[] { Obj("RotateFloor"), Obj("RotateFloorLeft"), Obj("RotateFloorRight") };
 
-		GameObject bullets = Prefab("BulletGroup", typeof(BulletsMoving));
+		GameObject bullets = Add<BulletsMoving>(Obj("BulletGroup")).gameObject;
 		foreach (string child in new[] { "1", "2" })
 		{
 			GameObject group = Obj(child, bullets);
@@ -220,8 +212,8 @@ static class Scenes
 		// The cracks throw up rocks that fall back and vanish.
 		boss.Attack5Data = new[]
 		{
-			Obj("CrackPoint", null, true, -7f, 0f), Prefab("Crack1", typeof(BatBoss_BulletDown)), Prefab("Crack2", typeof(BatBoss_BulletDown)),
-			Prefab("SlamDust"), Obj("SlamPoint", null, true, -7f, 9f),
+			Obj("CrackPoint", null, true, -7f, 0f), Add<BatBoss_BulletDown>(Obj("Crack1")).gameObject, Add<BatBoss_BulletDown>(Obj("Crack2")).gameObject,
+			Obj("SlamDust"), Obj("SlamPoint", null, true, -7f, 9f),
 		};
 		foreach (GameObject prefab in new[] { manager.PlayerAttackData[0], boss.Attack1Data[0], boss.Attack1Data[4], boss.Attack1Data[5], boss.Attack2Data[0], bullets, boss.Attack5Data[1], boss.Attack5Data[2], boss.Attack5Data[3] })
 			Engine.MakePrefab(prefab);

@@ -157,11 +157,11 @@ namespace UnityEngine
 
 		public void Invoke(string methodName, float time)
 		{
-			Engine.Later(time, this, () => Message(methodName, new object[0]));
+			Engine.Later(time, this, () => Message(methodName));
 		}
 
 		/// <summary>Calls a method by name, private too; an IEnumerator result runs as a coroutine.</summary>
-		internal object Message(string methodName, object[] args)
+		internal object Message(string methodName, params object[] args)
 		{
 			MethodInfo method = Engine.Method(GetType(), methodName, args.Length);
 			if (method == null)
@@ -280,11 +280,10 @@ namespace UnityEngine
 		public static Action<string> SceneLoader;
 
 		/// <summary>Makes an object (and its children) an asset: it stays out of the scene and never runs.</summary>
-		public static GameObject MakePrefab(GameObject prefab)
+		public static void MakePrefab(GameObject prefab)
 		{
 			foreach (GameObject o in Tree(prefab))
 				Objects.Remove(o);
-			return prefab;
 		}
 
 		internal static IEnumerable<GameObject> Tree(GameObject root)
@@ -324,7 +323,7 @@ namespace UnityEngine
 				if (!b.awoken)
 				{
 					b.awoken = true;
-					b.Message("Awake", new object[0]);
+					b.Message("Awake");
 				}
 		}
 
@@ -446,11 +445,11 @@ namespace UnityEngine
 				if (!b.started && Live(b))
 				{
 					b.started = true;
-					b.Message("Start", new object[0]);
+					b.Message("Start");
 				}
 			foreach (MonoBehaviour b in live)
 				if (Live(b))
-					b.Message("Update", new object[0]);
+					b.Message("Update");
 			foreach (Coroutine c in Routines.ToList())
 			{
 				if (c.done)
@@ -489,7 +488,7 @@ namespace UnityEngine
 		public static void Quit()
 		{
 			foreach (MonoBehaviour b in Behaviours())
-				b.Message("OnApplicationQuit", new object[0]);
+				b.Message("OnApplicationQuit");
 			PlayerPrefs.Save();
 		}
 	}
