@@ -253,8 +253,8 @@ public class AdsTimeData : MonoBehaviour
 
         int CoinMilsum= (int)(indexMin / 15);
 
-        // If the minutes away cover the remaining minutes, the cooldown is over.
-        if (indexMin >= NowMin)
+        // If the time away covers the remaining time, the cooldown is over.
+        if (indexMin * 60 + Sec >= NowMin * 60 + NowSec)
         {
             NowMin = 0;
             NowSec = 0;

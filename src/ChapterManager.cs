@@ -149,6 +149,9 @@ public class ChapterManager : MonoBehaviour
 			chapterObjects [1].SetActive (false);
 			chapterObjects [2].SetActive (false);
 			chapterObjects [3].SetActive (false);
+			rockObjcets [0].SetActive (false);
+			rockObjcets [1].SetActive (false);
+			rockObjcets [2].SetActive (false);
 
 			yield return new WaitForSeconds (time);
 			chapterObjects [0].SetActive (true);

@@ -32,6 +32,8 @@ public class FadeInOutImage : MonoBehaviour
     {
         if( MyImage.color.a != 1 )
         {
+            if( MyCoroutine != null )
+                StopCoroutine( MyCoroutine );
             MyCoroutine = StartCoroutine( FadeIn() );
         } 
     }
@@ -40,6 +42,8 @@ public class FadeInOutImage : MonoBehaviour
     {
         if( MyImage.color.a != 0 )
         {
+            if( MyCoroutine != null )
+                StopCoroutine( MyCoroutine );
             MyCoroutine = StartCoroutine( FadeOut() );
         }
     }

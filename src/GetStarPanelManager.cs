@@ -19,6 +19,7 @@ public class GetStarPanelManager : MonoBehaviour
             {
                 // Closes 0.2 seconds after a tap or back key rather than in the same frame.
                 Invoke("GetStarPanelActiveOff", 0.2f);
+                isGetStarPanel = false;
             }
         }
     }

@@ -41,7 +41,7 @@ public class InGameLanguageMgr : MonoBehaviour {
 		TextList[4].text = "Lose one bulb, Are you sure?";
 		TextList[5].text = "Yes";
 		TextList[6].text = "No";
-		TextList[7].text = "전구를 구매하거나 동영상 광고를 시청해 무료로 지급받으세요";
+		TextList[7].text = "Buy bulbs, or watch a video ad to get them for free";
 		TextList[8].text = "No more bulbs.";
 		TextList[9].text = "Retry?";
 		TextList[10].text = "Retry";
@@ -80,7 +80,7 @@ public class InGameLanguageMgr : MonoBehaviour {
 		TextList[4].text = "您失去一個燈泡, 要繼續進行嗎?";
 		TextList[5].text = "是";
 		TextList[6].text = "不是";
-		TextList[7].text = "전구를 구매하거나 동영상 광고를 시청해 무료로 지급받으세요";
+		TextList[7].text = "購買燈泡或觀看影片廣告免費獲得";
 		TextList[8].text = "沒有更多的燈泡";
 		TextList[9].text = "重試?";
 		TextList[10].text = "重試";

@@ -188,6 +188,7 @@ public class MainTitleManager : MonoBehaviour
                     async.allowSceneActivation = false;
                     break;
                 }
+                yield return null;
             }
             yield return new WaitForSeconds(3);
             // The scene is allowed to activate only after the three-second wait.

@@ -76,6 +76,9 @@ public class OpeningManager : MonoBehaviour
 
 	void LodingStart()
 	{
+		// Loading starts once: neither the back key nor the opening story starts the title again.
+		isBackButton = false;
+		StopAllCoroutines ();
 		// Passing null to both channels clears the opening audio before the loading music starts.
 		NewSoundMgr.instance.PlayBgm (null);
 		NewSoundMgr.instance.PlaySingle (null);

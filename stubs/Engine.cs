@@ -149,6 +149,11 @@ namespace UnityEngine
 				c.done = true;
 		}
 
+		public void StopCoroutine(Coroutine routine)
+		{
+			routine.done = true;
+		}
+
 		public void StopAllCoroutines()
 		{
 			foreach (Coroutine c in Engine.Routines.Where(r => r.owner == this))

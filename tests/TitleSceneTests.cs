@@ -26,10 +26,12 @@ public class TitleSceneTests
 	}
 
 	[Fact]
-	public void Back_key_skips_the_opening_only_once_the_video_has_started()
+	public void Back_key_skips_the_opening_only_once_the_video_has_started_and_the_title_starts_once()
 	{
-		string output = Host.Run("Title", "wait 4\nkey escape\nshow OpeningLoading\nwait 1.5\nkey escape\nshow OpeningLoading\nwait 5.1\nshow TitleTouch\n");
-		Host.InOrder(output, "OpeningLoading [off]", "OpeningLoading (", "TitleTouch (0, 0, 0)");
+		// Held for two frames near the story's end: neither the second frame nor the story's own end starts the title early.
+		string output = Host.Run("Title", "wait 4\nkey escape\nshow OpeningLoading\nwait 78\nkey escape\nkey escape\nshow OpeningLoading\nwait 4\nshow TitleTouch\n" +
+			"wait 1.1\nshow TitleTouch\n");
+		Host.InOrder(output, "OpeningLoading [off]", "OpeningLoading (", "TitleTouch [off]", "TitleTouch (0, 0, 0)");
 	}
 
 	[Fact]
@@ -68,6 +70,10 @@ public class TitleSceneTests
 			"Chapter3 (0, 0, 0)\n  StageButton (0, 0, 0)\n  Lock3 [off]",
 			"ChapterBackGround (0, 0, 0) rawimage alpha=0.2", "Chapter4 (0, 0, 0)\n    StageButton [off] (0, 0, 0)\n    Lock4 (0, 0, 0)",
 			"RightButton [off]", "Chapter4 (", "Chapter2 (");
+
+		// Back on chapter 1 from a locked chapter 2, its lock is hidden.
+		output = Host.Run("Title", Chapters + "call TitleSystem RightButton\nwait 1.2\nshow Lock2\nswipe 100 100 300 100\nwait 1.2\nshow Lock2\n");
+		Host.InOrder(output, "Lock2 (", "Lock2 [off]");
 	}
 
 	[Fact]
