@@ -113,8 +113,7 @@ public class OpeningManager : MonoBehaviour
 			
 	void TitleStart()
 	{
-		// Stops the OpeningStory coroutine so its queued sounds and its own SkipOpenning call
-		// don't fire after a skip.
+		// LodingStart has already stopped the OpeningStory coroutine; nothing is left to stop here.
 		StopAllCoroutines ();
 		openingSystem.SetActive(false);
 		titleSystem.TitleStartType(UserData.GetTitleStartType());
