@@ -4,7 +4,7 @@
 public class AdsNowTime
 {
 	public int Year;
-	public int Moon;
+	public int Month;
 	public int Day;
 	public int Hour;
 	public int Min;

@@ -229,14 +229,14 @@ public class AdsTimeData : MonoBehaviour
             NowSec = _Adstimedata.saveNowSec;
 
             NowTimes.Year = _Adstimedata.saveYear;
-            NowTimes.Moon = _Adstimedata.saveMonth;
+            NowTimes.Month = _Adstimedata.saveMonth;
             NowTimes.Day = _Adstimedata.saveDay;
             NowTimes.Hour = _Adstimedata.saveHour;
             NowTimes.Min = _Adstimedata.saveMin;
             NowTimes.Sec = _Adstimedata.saveSec;
 
             // The time away is the difference of the saved UTC moment and now.
-            TimeSpan away = DateTime.UtcNow - new DateTime(NowTimes.Year, NowTimes.Moon, NowTimes.Day, NowTimes.Hour, NowTimes.Min, NowTimes.Sec, DateTimeKind.Utc);
+            TimeSpan away = DateTime.UtcNow - new DateTime(NowTimes.Year, NowTimes.Month, NowTimes.Day, NowTimes.Hour, NowTimes.Min, NowTimes.Sec, DateTimeKind.Utc);
 
             AdsSumTime(0, 0, away.Days, away.Hours, away.Minutes, away.Seconds);
 
@@ -244,14 +244,12 @@ public class AdsTimeData : MonoBehaviour
 
         }
     }
-    static void AdsSumTime(int Year, int Moon, int Day, int Hour, int Min, int Sec)
+    static void AdsSumTime(int Year, int Month, int Day, int Hour, int Min, int Sec)
     {
         Debug.Log("불러오기 성공");
         // Converts to minutes, counting a year as 525600 (365 days) and a month as 43200 (30
         // days). For example, 1 day, 2 h and 3 min gives 1563.
-        int indexMin = Year * 525600 + Moon * 43200 + Day * 1440 + Hour * 60 + Min;
-
-        int CoinMilsum= (int)(indexMin / 15);
+        int indexMin = Year * 525600 + Month * 43200 + Day * 1440 + Hour * 60 + Min;
 
         // If the time away covers the remaining time, the cooldown is over.
         if (indexMin * 60 + Sec >= NowMin * 60 + NowSec)
@@ -262,7 +260,7 @@ public class AdsTimeData : MonoBehaviour
         }
         else
         {
-            int mCoinMil = (int)(indexMin % 15);
+            int mCoinMil = indexMin % 15;
 
             if (NowMin >= mCoinMil)
             {
