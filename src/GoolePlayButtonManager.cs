@@ -112,7 +112,7 @@ public class GoolePlayButtonManager : MonoBehaviour
         // Any reported reachability other than NotReachable returns true. This reflects the device
         // setting, not a confirmed connection.
         return Application.internetReachability == NetworkReachability.ReachableViaLocalAreaNetwork ||
-            Application.internetReachability == NetworkReachability.ReachableViaCarrierDataNetwork ? true : false;
+            Application.internetReachability == NetworkReachability.ReachableViaCarrierDataNetwork;
     }
 
     /// <summary>
