@@ -227,13 +227,13 @@ public class BatBossManager : MonoBehaviour {
     private void PlayerControllOff()
     {
         PlayerData[0].GetComponent<LampMoveManager>().JoystickIng = false;
-        PlayerData[0].GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);
+        PlayerData[0].GetComponent<Rigidbody>().velocity = Vector3.zero;
 
         PlayerData[1].SetActive(false);
         PlayerData[2].SetActive(false);
 
         // Recentres the joystick pad so that no stale input remains once controls come back.
-        PlayerData[2].transform.GetChild(0).FindChild("JoyStick").FindChild("Pade").gameObject.transform.localPosition = new Vector3(0, 0, 0);
+        PlayerData[2].transform.GetChild(0).FindChild("JoyStick").FindChild("Pade").gameObject.transform.localPosition = Vector3.zero;
     }
 
     private void PlayerControllOn()

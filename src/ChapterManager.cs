@@ -155,7 +155,7 @@ public class ChapterManager : MonoBehaviour
 
 			yield return new WaitForSeconds (time);
 			chapterObjects [0].SetActive (true);
-			chapterBackGround.GetComponent<RawImage>().color =new Vector4(1f,1f,1f,1f);
+			chapterBackGround.GetComponent<RawImage>().color = Color.white;
 			isButton = true;
 			isSwipe = true;
 		} 
@@ -173,7 +173,7 @@ public class ChapterManager : MonoBehaviour
 
 			yield return new WaitForSeconds (time);
 			chapterObjects [1].SetActive (true);
-			chapterBackGround.GetComponent<RawImage>().color =new Vector4(1f,1f,1f,1f);
+			chapterBackGround.GetComponent<RawImage>().color = Color.white;
 			// The buy list holds the highest unlocked chapter: below 2 means chapter 2 is locked.
 			// The background is dimmed to alpha 0.2, the stage button is hidden, and the lock is
 			// shown.
@@ -200,7 +200,7 @@ public class ChapterManager : MonoBehaviour
 
 			yield return new WaitForSeconds (time);
 			chapterObjects [2].SetActive (true);
-			chapterBackGround.GetComponent<RawImage>().color =new Vector4(1f,1f,1f,1f);
+			chapterBackGround.GetComponent<RawImage>().color = Color.white;
 			if (UserData.GetUserChapterBuyList () < 3) {
 				chapterBackGround.GetComponent<RawImage>().color =new Vector4(1f,1f,1f,0.2f);
 				chapterObjects [2].transform.FindChild ("StageButton").gameObject.SetActive (false);
@@ -223,7 +223,7 @@ public class ChapterManager : MonoBehaviour
 			yield return new WaitForSeconds (time);
 
 			chapterObjects [3].SetActive (true);
-			chapterBackGround.GetComponent<RawImage>().color =new Vector4(1f,1f,1f,1f);
+			chapterBackGround.GetComponent<RawImage>().color = Color.white;
 			if (UserData.GetUserChapterBuyList () < 4) {
 				chapterBackGround.GetComponent<RawImage>().color =new Vector4(1f,1f,1f,0.2f);
 				chapterObjects [3].transform.FindChild ("StageButton").gameObject.SetActive (false);
