@@ -113,8 +113,6 @@ public class OpeningManager : MonoBehaviour
 			
 	void TitleStart()
 	{
-		// LodingStart has already stopped the OpeningStory coroutine; nothing is left to stop here.
-		StopAllCoroutines ();
 		openingSystem.SetActive(false);
 		titleSystem.TitleStartType(UserData.GetTitleStartType());
 		loding.SetActive (false);
